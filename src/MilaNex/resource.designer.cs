@@ -9,8 +9,1176 @@ namespace MilaNex
 	/// </summary>
 	public partial class Resource
 	{
+		static Resource()
+		{
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+		
+		public partial class Attribute
+		{
+			
+			// aapt resource value: 0x7F010000
+			public const int actionBarDivider = 2130771968;
+			
+			// aapt resource value: 0x7F010001
+			public const int actionBarItemBackground = 2130771969;
+			
+			// aapt resource value: 0x7F010002
+			public const int actionBarPopupTheme = 2130771970;
+			
+			// aapt resource value: 0x7F010003
+			public const int actionBarSize = 2130771971;
+			
+			// aapt resource value: 0x7F010004
+			public const int actionBarSplitStyle = 2130771972;
+			
+			// aapt resource value: 0x7F010005
+			public const int actionBarStyle = 2130771973;
+			
+			// aapt resource value: 0x7F010006
+			public const int actionBarTabBarStyle = 2130771974;
+			
+			// aapt resource value: 0x7F010007
+			public const int actionBarTabStyle = 2130771975;
+			
+			// aapt resource value: 0x7F010008
+			public const int actionBarTabTextStyle = 2130771976;
+			
+			// aapt resource value: 0x7F010009
+			public const int actionBarTheme = 2130771977;
+			
+			// aapt resource value: 0x7F01000A
+			public const int actionBarWidgetTheme = 2130771978;
+			
+			// aapt resource value: 0x7F01000B
+			public const int actionButtonStyle = 2130771979;
+			
+			// aapt resource value: 0x7F01000C
+			public const int actionDropDownStyle = 2130771980;
+			
+			// aapt resource value: 0x7F01000D
+			public const int actionLayout = 2130771981;
+			
+			// aapt resource value: 0x7F01000E
+			public const int actionMenuTextAppearance = 2130771982;
+			
+			// aapt resource value: 0x7F01000F
+			public const int actionMenuTextColor = 2130771983;
+			
+			// aapt resource value: 0x7F010010
+			public const int actionModeBackground = 2130771984;
+			
+			// aapt resource value: 0x7F010011
+			public const int actionModeCloseButtonStyle = 2130771985;
+			
+			// aapt resource value: 0x7F010012
+			public const int actionModeCloseDrawable = 2130771986;
+			
+			// aapt resource value: 0x7F010013
+			public const int actionModeCopyDrawable = 2130771987;
+			
+			// aapt resource value: 0x7F010014
+			public const int actionModeCutDrawable = 2130771988;
+			
+			// aapt resource value: 0x7F010015
+			public const int actionModeFindDrawable = 2130771989;
+			
+			// aapt resource value: 0x7F010016
+			public const int actionModePasteDrawable = 2130771990;
+			
+			// aapt resource value: 0x7F010017
+			public const int actionModePopupWindowStyle = 2130771991;
+			
+			// aapt resource value: 0x7F010018
+			public const int actionModeSelectAllDrawable = 2130771992;
+			
+			// aapt resource value: 0x7F010019
+			public const int actionModeShareDrawable = 2130771993;
+			
+			// aapt resource value: 0x7F01001A
+			public const int actionModeSplitBackground = 2130771994;
+			
+			// aapt resource value: 0x7F01001B
+			public const int actionModeStyle = 2130771995;
+			
+			// aapt resource value: 0x7F01001C
+			public const int actionModeWebSearchDrawable = 2130771996;
+			
+			// aapt resource value: 0x7F01001D
+			public const int actionOverflowButtonStyle = 2130771997;
+			
+			// aapt resource value: 0x7F01001E
+			public const int actionOverflowMenuStyle = 2130771998;
+			
+			// aapt resource value: 0x7F01001F
+			public const int actionProviderClass = 2130771999;
+			
+			// aapt resource value: 0x7F010020
+			public const int actionViewClass = 2130772000;
+			
+			// aapt resource value: 0x7F010021
+			public const int activityChooserViewStyle = 2130772001;
+			
+			// aapt resource value: 0x7F010022
+			public const int alertDialogButtonGroupStyle = 2130772002;
+			
+			// aapt resource value: 0x7F010023
+			public const int alertDialogCenterButtons = 2130772003;
+			
+			// aapt resource value: 0x7F010024
+			public const int alertDialogStyle = 2130772004;
+			
+			// aapt resource value: 0x7F010025
+			public const int alertDialogTheme = 2130772005;
+			
+			// aapt resource value: 0x7F010026
+			public const int allowStacking = 2130772006;
+			
+			// aapt resource value: 0x7F010027
+			public const int alpha = 2130772007;
+			
+			// aapt resource value: 0x7F010028
+			public const int alphabeticModifiers = 2130772008;
+			
+			// aapt resource value: 0x7F010029
+			public const int arrowHeadLength = 2130772009;
+			
+			// aapt resource value: 0x7F01002A
+			public const int arrowShaftLength = 2130772010;
+			
+			// aapt resource value: 0x7F01002B
+			public const int autoCompleteTextViewStyle = 2130772011;
+			
+			// aapt resource value: 0x7F01002C
+			public const int autoSizeMaxTextSize = 2130772012;
+			
+			// aapt resource value: 0x7F01002D
+			public const int autoSizeMinTextSize = 2130772013;
+			
+			// aapt resource value: 0x7F01002E
+			public const int autoSizePresetSizes = 2130772014;
+			
+			// aapt resource value: 0x7F01002F
+			public const int autoSizeStepGranularity = 2130772015;
+			
+			// aapt resource value: 0x7F010030
+			public const int autoSizeTextType = 2130772016;
+			
+			// aapt resource value: 0x7F010031
+			public const int background = 2130772017;
+			
+			// aapt resource value: 0x7F010032
+			public const int backgroundSplit = 2130772018;
+			
+			// aapt resource value: 0x7F010033
+			public const int backgroundStacked = 2130772019;
+			
+			// aapt resource value: 0x7F010034
+			public const int backgroundTint = 2130772020;
+			
+			// aapt resource value: 0x7F010035
+			public const int backgroundTintMode = 2130772021;
+			
+			// aapt resource value: 0x7F010036
+			public const int barLength = 2130772022;
+			
+			// aapt resource value: 0x7F010037
+			public const int borderlessButtonStyle = 2130772023;
+			
+			// aapt resource value: 0x7F010038
+			public const int buttonBarButtonStyle = 2130772024;
+			
+			// aapt resource value: 0x7F010039
+			public const int buttonBarNegativeButtonStyle = 2130772025;
+			
+			// aapt resource value: 0x7F01003A
+			public const int buttonBarNeutralButtonStyle = 2130772026;
+			
+			// aapt resource value: 0x7F01003B
+			public const int buttonBarPositiveButtonStyle = 2130772027;
+			
+			// aapt resource value: 0x7F01003C
+			public const int buttonBarStyle = 2130772028;
+			
+			// aapt resource value: 0x7F01003D
+			public const int buttonGravity = 2130772029;
+			
+			// aapt resource value: 0x7F01003E
+			public const int buttonIconDimen = 2130772030;
+			
+			// aapt resource value: 0x7F01003F
+			public const int buttonPanelSideLayout = 2130772031;
+			
+			// aapt resource value: 0x7F010040
+			public const int buttonStyle = 2130772032;
+			
+			// aapt resource value: 0x7F010041
+			public const int buttonStyleSmall = 2130772033;
+			
+			// aapt resource value: 0x7F010042
+			public const int buttonTint = 2130772034;
+			
+			// aapt resource value: 0x7F010043
+			public const int buttonTintMode = 2130772035;
+			
+			// aapt resource value: 0x7F010044
+			public const int checkboxStyle = 2130772036;
+			
+			// aapt resource value: 0x7F010045
+			public const int checkedTextViewStyle = 2130772037;
+			
+			// aapt resource value: 0x7F010046
+			public const int closeIcon = 2130772038;
+			
+			// aapt resource value: 0x7F010047
+			public const int closeItemLayout = 2130772039;
+			
+			// aapt resource value: 0x7F010048
+			public const int collapseContentDescription = 2130772040;
+			
+			// aapt resource value: 0x7F010049
+			public const int collapseIcon = 2130772041;
+			
+			// aapt resource value: 0x7F01004A
+			public const int color = 2130772042;
+			
+			// aapt resource value: 0x7F01004B
+			public const int colorAccent = 2130772043;
+			
+			// aapt resource value: 0x7F01004C
+			public const int colorBackgroundFloating = 2130772044;
+			
+			// aapt resource value: 0x7F01004D
+			public const int colorButtonNormal = 2130772045;
+			
+			// aapt resource value: 0x7F01004E
+			public const int colorControlActivated = 2130772046;
+			
+			// aapt resource value: 0x7F01004F
+			public const int colorControlHighlight = 2130772047;
+			
+			// aapt resource value: 0x7F010050
+			public const int colorControlNormal = 2130772048;
+			
+			// aapt resource value: 0x7F010051
+			public const int colorError = 2130772049;
+			
+			// aapt resource value: 0x7F010052
+			public const int colorPrimary = 2130772050;
+			
+			// aapt resource value: 0x7F010053
+			public const int colorPrimaryDark = 2130772051;
+			
+			// aapt resource value: 0x7F010054
+			public const int colorSwitchThumbNormal = 2130772052;
+			
+			// aapt resource value: 0x7F010055
+			public const int commitIcon = 2130772053;
+			
+			// aapt resource value: 0x7F010056
+			public const int contentDescription = 2130772054;
+			
+			// aapt resource value: 0x7F010057
+			public const int contentInsetEnd = 2130772055;
+			
+			// aapt resource value: 0x7F010058
+			public const int contentInsetEndWithActions = 2130772056;
+			
+			// aapt resource value: 0x7F010059
+			public const int contentInsetLeft = 2130772057;
+			
+			// aapt resource value: 0x7F01005A
+			public const int contentInsetRight = 2130772058;
+			
+			// aapt resource value: 0x7F01005B
+			public const int contentInsetStart = 2130772059;
+			
+			// aapt resource value: 0x7F01005C
+			public const int contentInsetStartWithNavigation = 2130772060;
+			
+			// aapt resource value: 0x7F01005D
+			public const int controlBackground = 2130772061;
+			
+			// aapt resource value: 0x7F01005E
+			public const int customNavigationLayout = 2130772062;
+			
+			// aapt resource value: 0x7F01005F
+			public const int defaultQueryHint = 2130772063;
+			
+			// aapt resource value: 0x7F010060
+			public const int dialogCornerRadius = 2130772064;
+			
+			// aapt resource value: 0x7F010061
+			public const int dialogPreferredPadding = 2130772065;
+			
+			// aapt resource value: 0x7F010062
+			public const int dialogTheme = 2130772066;
+			
+			// aapt resource value: 0x7F010063
+			public const int displayOptions = 2130772067;
+			
+			// aapt resource value: 0x7F010064
+			public const int divider = 2130772068;
+			
+			// aapt resource value: 0x7F010065
+			public const int dividerHorizontal = 2130772069;
+			
+			// aapt resource value: 0x7F010066
+			public const int dividerPadding = 2130772070;
+			
+			// aapt resource value: 0x7F010067
+			public const int dividerVertical = 2130772071;
+			
+			// aapt resource value: 0x7F010068
+			public const int drawableSize = 2130772072;
+			
+			// aapt resource value: 0x7F010069
+			public const int dropDownListViewStyle = 2130772073;
+			
+			// aapt resource value: 0x7F01006A
+			public const int dropdownListPreferredItemHeight = 2130772074;
+			
+			// aapt resource value: 0x7F01006B
+			public const int editTextBackground = 2130772075;
+			
+			// aapt resource value: 0x7F01006C
+			public const int editTextColor = 2130772076;
+			
+			// aapt resource value: 0x7F01006D
+			public const int editTextStyle = 2130772077;
+			
+			// aapt resource value: 0x7F01006E
+			public const int elevation = 2130772078;
+			
+			// aapt resource value: 0x7F01006F
+			public const int expandActivityOverflowButtonDrawable = 2130772079;
+			
+			// aapt resource value: 0x7F010070
+			public const int firstBaselineToTopHeight = 2130772080;
+			
+			// aapt resource value: 0x7F010071
+			public const int font = 2130772081;
+			
+			// aapt resource value: 0x7F010072
+			public const int fontFamily = 2130772082;
+			
+			// aapt resource value: 0x7F010073
+			public const int fontProviderAuthority = 2130772083;
+			
+			// aapt resource value: 0x7F010074
+			public const int fontProviderCerts = 2130772084;
+			
+			// aapt resource value: 0x7F010075
+			public const int fontProviderFetchStrategy = 2130772085;
+			
+			// aapt resource value: 0x7F010076
+			public const int fontProviderFetchTimeout = 2130772086;
+			
+			// aapt resource value: 0x7F010077
+			public const int fontProviderPackage = 2130772087;
+			
+			// aapt resource value: 0x7F010078
+			public const int fontProviderQuery = 2130772088;
+			
+			// aapt resource value: 0x7F010079
+			public const int fontStyle = 2130772089;
+			
+			// aapt resource value: 0x7F01007A
+			public const int fontVariationSettings = 2130772090;
+			
+			// aapt resource value: 0x7F01007B
+			public const int fontWeight = 2130772091;
+			
+			// aapt resource value: 0x7F01007C
+			public const int gapBetweenBars = 2130772092;
+			
+			// aapt resource value: 0x7F01007D
+			public const int goIcon = 2130772093;
+			
+			// aapt resource value: 0x7F01007E
+			public const int height = 2130772094;
+			
+			// aapt resource value: 0x7F01007F
+			public const int hideOnContentScroll = 2130772095;
+			
+			// aapt resource value: 0x7F010080
+			public const int homeAsUpIndicator = 2130772096;
+			
+			// aapt resource value: 0x7F010081
+			public const int homeLayout = 2130772097;
+			
+			// aapt resource value: 0x7F010082
+			public const int icon = 2130772098;
+			
+			// aapt resource value: 0x7F010083
+			public const int iconTint = 2130772099;
+			
+			// aapt resource value: 0x7F010084
+			public const int iconTintMode = 2130772100;
+			
+			// aapt resource value: 0x7F010085
+			public const int iconifiedByDefault = 2130772101;
+			
+			// aapt resource value: 0x7F010086
+			public const int imageButtonStyle = 2130772102;
+			
+			// aapt resource value: 0x7F010087
+			public const int indeterminateProgressStyle = 2130772103;
+			
+			// aapt resource value: 0x7F010088
+			public const int initialActivityCount = 2130772104;
+			
+			// aapt resource value: 0x7F010089
+			public const int itemPadding = 2130772105;
+			
+			// aapt resource value: 0x7F01008A
+			public const int keylines = 2130772106;
+			
+			// aapt resource value: 0x7F01008B
+			public const int lastBaselineToBottomHeight = 2130772107;
+			
+			// aapt resource value: 0x7F01008C
+			public const int layout = 2130772108;
+			
+			// aapt resource value: 0x7F01008D
+			public const int layout_anchor = 2130772109;
+			
+			// aapt resource value: 0x7F01008E
+			public const int layout_anchorGravity = 2130772110;
+			
+			// aapt resource value: 0x7F01008F
+			public const int layout_behavior = 2130772111;
+			
+			// aapt resource value: 0x7F010090
+			public const int layout_dodgeInsetEdges = 2130772112;
+			
+			// aapt resource value: 0x7F010091
+			public const int layout_insetEdge = 2130772113;
+			
+			// aapt resource value: 0x7F010092
+			public const int layout_keyline = 2130772114;
+			
+			// aapt resource value: 0x7F010093
+			public const int lineHeight = 2130772115;
+			
+			// aapt resource value: 0x7F010094
+			public const int listChoiceBackgroundIndicator = 2130772116;
+			
+			// aapt resource value: 0x7F010095
+			public const int listDividerAlertDialog = 2130772117;
+			
+			// aapt resource value: 0x7F010096
+			public const int listItemLayout = 2130772118;
+			
+			// aapt resource value: 0x7F010097
+			public const int listLayout = 2130772119;
+			
+			// aapt resource value: 0x7F010098
+			public const int listMenuViewStyle = 2130772120;
+			
+			// aapt resource value: 0x7F010099
+			public const int listPopupWindowStyle = 2130772121;
+			
+			// aapt resource value: 0x7F01009A
+			public const int listPreferredItemHeight = 2130772122;
+			
+			// aapt resource value: 0x7F01009B
+			public const int listPreferredItemHeightLarge = 2130772123;
+			
+			// aapt resource value: 0x7F01009C
+			public const int listPreferredItemHeightSmall = 2130772124;
+			
+			// aapt resource value: 0x7F01009D
+			public const int listPreferredItemPaddingLeft = 2130772125;
+			
+			// aapt resource value: 0x7F01009E
+			public const int listPreferredItemPaddingRight = 2130772126;
+			
+			// aapt resource value: 0x7F01009F
+			public const int logo = 2130772127;
+			
+			// aapt resource value: 0x7F0100A0
+			public const int logoDescription = 2130772128;
+			
+			// aapt resource value: 0x7F0100A1
+			public const int maxButtonHeight = 2130772129;
+			
+			// aapt resource value: 0x7F0100A2
+			public const int measureWithLargestChild = 2130772130;
+			
+			// aapt resource value: 0x7F0100A3
+			public const int multiChoiceItemLayout = 2130772131;
+			
+			// aapt resource value: 0x7F0100A4
+			public const int navigationContentDescription = 2130772132;
+			
+			// aapt resource value: 0x7F0100A5
+			public const int navigationIcon = 2130772133;
+			
+			// aapt resource value: 0x7F0100A6
+			public const int navigationMode = 2130772134;
+			
+			// aapt resource value: 0x7F0100A7
+			public const int numericModifiers = 2130772135;
+			
+			// aapt resource value: 0x7F0100A8
+			public const int overlapAnchor = 2130772136;
+			
+			// aapt resource value: 0x7F0100A9
+			public const int paddingBottomNoButtons = 2130772137;
+			
+			// aapt resource value: 0x7F0100AA
+			public const int paddingEnd = 2130772138;
+			
+			// aapt resource value: 0x7F0100AB
+			public const int paddingStart = 2130772139;
+			
+			// aapt resource value: 0x7F0100AC
+			public const int paddingTopNoTitle = 2130772140;
+			
+			// aapt resource value: 0x7F0100AD
+			public const int panelBackground = 2130772141;
+			
+			// aapt resource value: 0x7F0100AE
+			public const int panelMenuListTheme = 2130772142;
+			
+			// aapt resource value: 0x7F0100AF
+			public const int panelMenuListWidth = 2130772143;
+			
+			// aapt resource value: 0x7F0100B0
+			public const int popupMenuStyle = 2130772144;
+			
+			// aapt resource value: 0x7F0100B1
+			public const int popupTheme = 2130772145;
+			
+			// aapt resource value: 0x7F0100B2
+			public const int popupWindowStyle = 2130772146;
+			
+			// aapt resource value: 0x7F0100B3
+			public const int preserveIconSpacing = 2130772147;
+			
+			// aapt resource value: 0x7F0100B4
+			public const int progressBarPadding = 2130772148;
+			
+			// aapt resource value: 0x7F0100B5
+			public const int progressBarStyle = 2130772149;
+			
+			// aapt resource value: 0x7F0100B6
+			public const int pstsDividerColor = 2130772150;
+			
+			// aapt resource value: 0x7F0100B7
+			public const int pstsDividerPadding = 2130772151;
+			
+			// aapt resource value: 0x7F0100B8
+			public const int pstsDividerWidth = 2130772152;
+			
+			// aapt resource value: 0x7F0100B9
+			public const int pstsFadeEnabled = 2130772153;
+			
+			// aapt resource value: 0x7F0100BA
+			public const int pstsIndicatorColor = 2130772154;
+			
+			// aapt resource value: 0x7F0100BB
+			public const int pstsIndicatorHeight = 2130772155;
+			
+			// aapt resource value: 0x7F0100BC
+			public const int pstsIndicatorWidth = 2130772156;
+			
+			// aapt resource value: 0x7F0100BD
+			public const int pstsScrollOffset = 2130772157;
+			
+			// aapt resource value: 0x7F0100BE
+			public const int pstsShouldExpand = 2130772158;
+			
+			// aapt resource value: 0x7F0100BF
+			public const int pstsSmoothScrollWhenClickTab = 2130772159;
+			
+			// aapt resource value: 0x7F0100C0
+			public const int pstsTabBackground = 2130772160;
+			
+			// aapt resource value: 0x7F0100C1
+			public const int pstsTabPaddingLeftRight = 2130772161;
+			
+			// aapt resource value: 0x7F0100C2
+			public const int pstsTextAllCaps = 2130772162;
+			
+			// aapt resource value: 0x7F0100C3
+			public const int pstsUnderlineColor = 2130772163;
+			
+			// aapt resource value: 0x7F0100C4
+			public const int pstsUnderlineDirection = 2130772164;
+			
+			// aapt resource value: 0x7F0100C5
+			public const int pstsUnderlineHeight = 2130772165;
+			
+			// aapt resource value: 0x7F0100C6
+			public const int pstsUnderlineWidth = 2130772166;
+			
+			// aapt resource value: 0x7F0100C7
+			public const int queryBackground = 2130772167;
+			
+			// aapt resource value: 0x7F0100C8
+			public const int queryHint = 2130772168;
+			
+			// aapt resource value: 0x7F0100C9
+			public const int radioButtonStyle = 2130772169;
+			
+			// aapt resource value: 0x7F0100CA
+			public const int ratingBarStyle = 2130772170;
+			
+			// aapt resource value: 0x7F0100CB
+			public const int ratingBarStyleIndicator = 2130772171;
+			
+			// aapt resource value: 0x7F0100CC
+			public const int ratingBarStyleSmall = 2130772172;
+			
+			// aapt resource value: 0x7F0100CD
+			public const int searchHintIcon = 2130772173;
+			
+			// aapt resource value: 0x7F0100CE
+			public const int searchIcon = 2130772174;
+			
+			// aapt resource value: 0x7F0100CF
+			public const int searchViewStyle = 2130772175;
+			
+			// aapt resource value: 0x7F0100D0
+			public const int seekBarStyle = 2130772176;
+			
+			// aapt resource value: 0x7F0100D1
+			public const int selectableItemBackground = 2130772177;
+			
+			// aapt resource value: 0x7F0100D2
+			public const int selectableItemBackgroundBorderless = 2130772178;
+			
+			// aapt resource value: 0x7F0100D3
+			public const int showAsAction = 2130772179;
+			
+			// aapt resource value: 0x7F0100D4
+			public const int showDividers = 2130772180;
+			
+			// aapt resource value: 0x7F0100D5
+			public const int showText = 2130772181;
+			
+			// aapt resource value: 0x7F0100D6
+			public const int showTitle = 2130772182;
+			
+			// aapt resource value: 0x7F0100D7
+			public const int singleChoiceItemLayout = 2130772183;
+			
+			// aapt resource value: 0x7F0100D8
+			public const int spinBars = 2130772184;
+			
+			// aapt resource value: 0x7F0100D9
+			public const int spinnerDropDownItemStyle = 2130772185;
+			
+			// aapt resource value: 0x7F0100DA
+			public const int spinnerStyle = 2130772186;
+			
+			// aapt resource value: 0x7F0100DB
+			public const int splitTrack = 2130772187;
+			
+			// aapt resource value: 0x7F0100DC
+			public const int srcCompat = 2130772188;
+			
+			// aapt resource value: 0x7F0100DD
+			public const int state_above_anchor = 2130772189;
+			
+			// aapt resource value: 0x7F0100DE
+			public const int statusBarBackground = 2130772190;
+			
+			// aapt resource value: 0x7F0100DF
+			public const int subMenuArrow = 2130772191;
+			
+			// aapt resource value: 0x7F0100E0
+			public const int submitBackground = 2130772192;
+			
+			// aapt resource value: 0x7F0100E1
+			public const int subtitle = 2130772193;
+			
+			// aapt resource value: 0x7F0100E2
+			public const int subtitleTextAppearance = 2130772194;
+			
+			// aapt resource value: 0x7F0100E3
+			public const int subtitleTextColor = 2130772195;
+			
+			// aapt resource value: 0x7F0100E4
+			public const int subtitleTextStyle = 2130772196;
+			
+			// aapt resource value: 0x7F0100E5
+			public const int suggestionRowLayout = 2130772197;
+			
+			// aapt resource value: 0x7F0100E6
+			public const int switchMinWidth = 2130772198;
+			
+			// aapt resource value: 0x7F0100E7
+			public const int switchPadding = 2130772199;
+			
+			// aapt resource value: 0x7F0100E8
+			public const int switchStyle = 2130772200;
+			
+			// aapt resource value: 0x7F0100E9
+			public const int switchTextAppearance = 2130772201;
+			
+			// aapt resource value: 0x7F0100EA
+			public const int textAllCaps = 2130772202;
+			
+			// aapt resource value: 0x7F0100EB
+			public const int textAppearanceLargePopupMenu = 2130772203;
+			
+			// aapt resource value: 0x7F0100EC
+			public const int textAppearanceListItem = 2130772204;
+			
+			// aapt resource value: 0x7F0100ED
+			public const int textAppearanceListItemSecondary = 2130772205;
+			
+			// aapt resource value: 0x7F0100EE
+			public const int textAppearanceListItemSmall = 2130772206;
+			
+			// aapt resource value: 0x7F0100EF
+			public const int textAppearancePopupMenuHeader = 2130772207;
+			
+			// aapt resource value: 0x7F0100F0
+			public const int textAppearanceSearchResultSubtitle = 2130772208;
+			
+			// aapt resource value: 0x7F0100F1
+			public const int textAppearanceSearchResultTitle = 2130772209;
+			
+			// aapt resource value: 0x7F0100F2
+			public const int textAppearanceSmallPopupMenu = 2130772210;
+			
+			// aapt resource value: 0x7F0100F3
+			public const int textColorAlertDialogListItem = 2130772211;
+			
+			// aapt resource value: 0x7F0100F4
+			public const int textColorSearchUrl = 2130772212;
+			
+			// aapt resource value: 0x7F0100F5
+			public const int theme = 2130772213;
+			
+			// aapt resource value: 0x7F0100F6
+			public const int thickness = 2130772214;
+			
+			// aapt resource value: 0x7F0100F7
+			public const int thumbTextPadding = 2130772215;
+			
+			// aapt resource value: 0x7F0100F8
+			public const int thumbTint = 2130772216;
+			
+			// aapt resource value: 0x7F0100F9
+			public const int thumbTintMode = 2130772217;
+			
+			// aapt resource value: 0x7F0100FA
+			public const int tickMark = 2130772218;
+			
+			// aapt resource value: 0x7F0100FB
+			public const int tickMarkTint = 2130772219;
+			
+			// aapt resource value: 0x7F0100FC
+			public const int tickMarkTintMode = 2130772220;
+			
+			// aapt resource value: 0x7F0100FD
+			public const int tint = 2130772221;
+			
+			// aapt resource value: 0x7F0100FE
+			public const int tintMode = 2130772222;
+			
+			// aapt resource value: 0x7F0100FF
+			public const int title = 2130772223;
+			
+			// aapt resource value: 0x7F010100
+			public const int titleMargin = 2130772224;
+			
+			// aapt resource value: 0x7F010101
+			public const int titleMarginBottom = 2130772225;
+			
+			// aapt resource value: 0x7F010102
+			public const int titleMarginEnd = 2130772226;
+			
+			// aapt resource value: 0x7F010103
+			public const int titleMarginStart = 2130772227;
+			
+			// aapt resource value: 0x7F010104
+			public const int titleMarginTop = 2130772228;
+			
+			// aapt resource value: 0x7F010105
+			public const int titleMargins = 2130772229;
+			
+			// aapt resource value: 0x7F010106
+			public const int titleTextAppearance = 2130772230;
+			
+			// aapt resource value: 0x7F010107
+			public const int titleTextColor = 2130772231;
+			
+			// aapt resource value: 0x7F010108
+			public const int titleTextStyle = 2130772232;
+			
+			// aapt resource value: 0x7F010109
+			public const int toolbarNavigationButtonStyle = 2130772233;
+			
+			// aapt resource value: 0x7F01010A
+			public const int toolbarStyle = 2130772234;
+			
+			// aapt resource value: 0x7F01010B
+			public const int tooltipForegroundColor = 2130772235;
+			
+			// aapt resource value: 0x7F01010C
+			public const int tooltipFrameBackground = 2130772236;
+			
+			// aapt resource value: 0x7F01010D
+			public const int tooltipText = 2130772237;
+			
+			// aapt resource value: 0x7F01010E
+			public const int track = 2130772238;
+			
+			// aapt resource value: 0x7F01010F
+			public const int trackTint = 2130772239;
+			
+			// aapt resource value: 0x7F010110
+			public const int trackTintMode = 2130772240;
+			
+			// aapt resource value: 0x7F010111
+			public const int ttcIndex = 2130772241;
+			
+			// aapt resource value: 0x7F010112
+			public const int viewInflaterClass = 2130772242;
+			
+			// aapt resource value: 0x7F010113
+			public const int voiceIcon = 2130772243;
+			
+			// aapt resource value: 0x7F010114
+			public const int windowActionBar = 2130772244;
+			
+			// aapt resource value: 0x7F010115
+			public const int windowActionBarOverlay = 2130772245;
+			
+			// aapt resource value: 0x7F010116
+			public const int windowActionModeOverlay = 2130772246;
+			
+			// aapt resource value: 0x7F010117
+			public const int windowFixedHeightMajor = 2130772247;
+			
+			// aapt resource value: 0x7F010118
+			public const int windowFixedHeightMinor = 2130772248;
+			
+			// aapt resource value: 0x7F010119
+			public const int windowFixedWidthMajor = 2130772249;
+			
+			// aapt resource value: 0x7F01011A
+			public const int windowFixedWidthMinor = 2130772250;
+			
+			// aapt resource value: 0x7F01011B
+			public const int windowMinWidthMajor = 2130772251;
+			
+			// aapt resource value: 0x7F01011C
+			public const int windowMinWidthMinor = 2130772252;
+			
+			// aapt resource value: 0x7F01011D
+			public const int windowNoTitle = 2130772253;
+			
+			static Attribute()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Attribute()
+			{
+			}
+		}
+		
+		public partial class Drawable
+		{
+			
+			// aapt resource value: 0x7F020000
+			public const int book22 = 2130837504;
+			
+			// aapt resource value: 0x7F020001
+			public const int book29 = 2130837505;
+			
+			// aapt resource value: 0x7F020002
+			public const int book32 = 2130837506;
+			
+			// aapt resource value: 0x7F020003
+			public const int book35 = 2130837507;
+			
+			// aapt resource value: 0x7F020004
+			public const int book36 = 2130837508;
+			
+			// aapt resource value: 0x7F020005
+			public const int book39 = 2130837509;
+			
+			// aapt resource value: 0x7F020006
+			public const int book40 = 2130837510;
+			
+			// aapt resource value: 0x7F020007
+			public const int book42 = 2130837511;
+			
+			// aapt resource value: 0x7F020008
+			public const int book46 = 2130837512;
+			
+			// aapt resource value: 0x7F020009
+			public const int book47 = 2130837513;
+			
+			// aapt resource value: 0x7F02000A
+			public const int book48 = 2130837514;
+			
+			// aapt resource value: 0x7F02000B
+			public const int book49 = 2130837515;
+			
+			// aapt resource value: 0x7F02000C
+			public const int book63 = 2130837516;
+			
+			// aapt resource value: 0x7F02000D
+			public const int book69 = 2130837517;
+			
+			// aapt resource value: 0x7F02000E
+			public const int book72 = 2130837518;
+			
+			// aapt resource value: 0x7F02000F
+			public const int books_icone2 = 2130837519;
+			
+			// aapt resource value: 0x7F020010
+			public const int child = 2130837520;
+			
+			// aapt resource value: 0x7F020011
+			public const int favorit = 2130837521;
+			
+			// aapt resource value: 0x7F020012
+			public const int icon = 2130837522;
+			
+			// aapt resource value: 0x7F020013
+			public const int juma = 2130837523;
+			
+			// aapt resource value: 0x7F020014
+			public const int mv_status = 2130837524;
+			
+			// aapt resource value: 0x7F020015
+			public const int ramazon = 2130837525;
+			
+			// aapt resource value: 0x7F020016
+			public const int spetial = 2130837526;
+			
+			// aapt resource value: 0x7F020017
+			public const int women = 2130837527;
+			
+			static Drawable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable()
+			{
+			}
+		}
+		
+		public partial class Id
+		{
+			
+			// aapt resource value: 0x7F030000
+			public const int PgText = 2130903040;
+			
+			// aapt resource value: 0x7F030001
+			public const int action_Bookmark = 2130903041;
+			
+			// aapt resource value: 0x7F030002
+			public const int action_deleteBookmark = 2130903042;
+			
+			// aapt resource value: 0x7F030003
+			public const int action_share = 2130903043;
+			
+			// aapt resource value: 0x7F030004
+			public const int font_down = 2130903044;
+			
+			// aapt resource value: 0x7F030005
+			public const int font_std = 2130903045;
+			
+			// aapt resource value: 0x7F030006
+			public const int font_up = 2130903046;
+			
+			// aapt resource value: 0x7F030007
+			public const int gridView = 2130903047;
+			
+			// aapt resource value: 0x7F030008
+			public const int gridactivity1 = 2130903048;
+			
+			// aapt resource value: 0x7F030009
+			public const int image_text = 2130903049;
+			
+			// aapt resource value: 0x7F03000A
+			public const int imageright = 2130903050;
+			
+			// aapt resource value: 0x7F03000B
+			public const int mainImage = 2130903051;
+			
+			// aapt resource value: 0x7F03000C
+			public const int pager = 2130903052;
+			
+			// aapt resource value: 0x7F03000D
+			public const int tabs = 2130903053;
+			
+			// aapt resource value: 0x7F03000E
+			public const int tanlangan_olib_tashlash = 2130903054;
+			
+			// aapt resource value: 0x7F03000F
+			public const int tanlangan_qo_shish = 2130903055;
+			
+			// aapt resource value: 0x7F030010
+			public const int textMain = 2130903056;
+			
+			// aapt resource value: 0x7F030011
+			public const int tool_bar = 2130903057;
+			
+			static Id()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id()
+			{
+			}
+		}
+		
+		public partial class Layout
+		{
+			
+			// aapt resource value: 0x7F040000
+			public const int MainActivity = 2130968576;
+			
+			// aapt resource value: 0x7F040001
+			public const int activityMainMenu = 2130968577;
+			
+			// aapt resource value: 0x7F040002
+			public const int gridViewChildsLayout = 2130968578;
+			
+			// aapt resource value: 0x7F040003
+			public const int gridview = 2130968579;
+			
+			// aapt resource value: 0x7F040004
+			public const int listMenus = 2130968580;
+			
+			// aapt resource value: 0x7F040005
+			public const int pageResult = 2130968581;
+			
+			// aapt resource value: 0x7F040006
+			public const int sliding_tabs = 2130968582;
+			
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout()
+			{
+			}
+		}
+		
+		public partial class Menu
+		{
+			
+			// aapt resource value: 0x7F050000
+			public const int bookPageMenu = 2131034112;
+			
+			static Menu()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Menu()
+			{
+			}
+		}
+		
 		public partial class Styleable
 		{
+			
+			public static int[] ActionBar;
+			
+			public static int[] ActionBarLayout;
+			
+			public static int[] ActionMenuItemView;
+			
+			public static int[] ActionMenuView;
+			
+			public static int[] ActionMode;
+			
+			public static int[] ActivityChooserView;
+			
+			public static int[] AlertDialog;
+			
+			public static int[] AnimatedStateListDrawableCompat;
+			
+			public static int[] AnimatedStateListDrawableItem;
+			
+			public static int[] AnimatedStateListDrawableTransition;
+			
+			public static int[] AppCompatImageView;
+			
+			public static int[] AppCompatSeekBar;
+			
+			public static int[] AppCompatTextHelper;
+			
+			public static int[] AppCompatTextView;
+			
+			public static int[] AppCompatTheme;
+			
+			public static int[] ButtonBarLayout;
+			
+			public static int[] ColorStateListItem;
+			
+			public static int[] CompoundButton;
+			
+			public static int[] CoordinatorLayout;
+			
+			public static int[] CoordinatorLayout_Layout;
+			
+			public static int[] DrawerArrowToggle;
+			
+			public static int[] FontFamily;
+			
+			public static int[] FontFamilyFont;
+			
+			public static int[] GradientColor;
+			
+			public static int[] GradientColorItem;
+			
+			public static int[] LinearLayoutCompat;
+			
+			public static int[] LinearLayoutCompat_Layout;
+			
+			public static int[] ListPopupWindow;
+			
+			public static int[] MenuGroup;
+			
+			public static int[] MenuItem;
+			
+			public static int[] MenuView;
+			
+			public static int[] PagerSlidingTabStrip;
+			
+			public static int[] PopupWindow;
+			
+			public static int[] PopupWindowBackgroundState;
+			
+			public static int[] RecycleListView;
+			
+			public static int[] SearchView;
+			
+			public static int[] Spinner;
+			
+			public static int[] StateListDrawable;
+			
+			public static int[] StateListDrawableItem;
+			
+			public static int[] SwitchCompat;
+			
+			public static int[] TextAppearance;
+			
+			public static int[] Toolbar;
+			
+			public static int[] View;
+			
+			public static int[] ViewBackgroundHelper;
+			
+			public static int[] ViewStubCompat;
 			
 			static Styleable()
 			{

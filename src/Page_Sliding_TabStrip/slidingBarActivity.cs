@@ -339,9 +339,8 @@ namespace Page_Sliding_TabStrip
                                 ioreader.writeToFileFromList(listOfBookmarks, "bookmark.txt", this);       
                             }
                         }
-                        // This message is shown whenever some entry has this page number, even if
-                        // it belongs to another book.
-                        Toast.MakeText(this, "Bu bet xatcho'pdan o'chdi!", ToastLength.Short).Show();
+                        if (isExists)
+                            Toast.MakeText(this, "Bu bet xatcho'pdan o'chdi!", ToastLength.Short).Show();
                     }
                     if (!isExists)
                     {
@@ -408,9 +407,6 @@ namespace Page_Sliding_TabStrip
                     // There is no upper or lower bound. Repeated presses keep stepping by 3 sp,
                     // and font_down can go to zero or below.
                     fontSize += 3;
-                    // Live pages are resized only when a settings file already exists. The first
-                    // change only saves the size, and new pages pick it up.
-                    if (ioreader.checkIfFileExists("settings"))
                     {
                         List<string> settingList = new List<string>();
                         settingList = ioreader.loadToListFromFile("settings");
@@ -434,7 +430,6 @@ namespace Page_Sliding_TabStrip
                 case Resource.Id.font_down:
 
                     fontSize -= 3;
-                    if (ioreader.checkIfFileExists("settings"))
                     {
                         List<string> settingList = new List<string>();
                         settingList = ioreader.loadToListFromFile("settings");
@@ -456,7 +451,6 @@ namespace Page_Sliding_TabStrip
                 case Resource.Id.font_std:
 
                     fontSize = 15;
-                    if (ioreader.checkIfFileExists("settings"))
                     {
                         List<string> settingList = new List<string>();
                         settingList = ioreader.loadToListFromFile("settings");
@@ -539,8 +533,8 @@ namespace Page_Sliding_TabStrip
             SetSupportActionBar(toolbar);
 
             SupportActionBar.Title = cutDir;
-            // Display option 4 is ShowTitle. Passing 0 as the value with that mask hides the
-            // toolbar title.
+            // Display option 4 is HomeAsUp (ShowTitle is 8). Passing 0 as the value with that mask
+            // hides the up arrow and keeps the toolbar title.
             SupportActionBar.SetDisplayOptions(0, 4);
 
             pager.PageSelected += (sender, e) =>

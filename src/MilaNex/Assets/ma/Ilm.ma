@@ -1,0 +1,2 @@
+Ilm olish
+Kitob
