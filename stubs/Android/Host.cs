@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Xml.Linq;
 using Android.Content;
 using Android.Support.V7.App;
 using Android.Views;
@@ -169,9 +170,13 @@ namespace Android.App
             return ResourceClass(kind).GetFields().First(f => f.IsLiteral && (int)f.GetRawConstantValue() == id).Name;
         }
 
-        internal static int ResourceId(string kind, string name)
+        internal static readonly XNamespace AndroidXml = "http://schemas.android.com/apk/res/android";
+
+        /// <summary>The Resource.Id value that an element's android:id="@+id/NAME" names.</summary>
+        internal static int IdOf(XElement element)
         {
-            return (int)ResourceClass(kind).GetField(name).GetRawConstantValue();
+            var id = (string)element.Attribute(AndroidXml + "id");
+            return (int)ResourceClass("Id").GetField(id.Substring(id.IndexOf('/') + 1)).GetRawConstantValue();
         }
 
         internal static string ResourceFile(string folder, string name)

@@ -86,7 +86,7 @@ namespace Android.Views
 
     public class LayoutInflater : Java.Lang.Object
     {
-        static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        static readonly Type[] types = typeof(View).Assembly.GetTypes();
         readonly Context context;
 
         LayoutInflater(Context context)
@@ -119,15 +119,13 @@ namespace Android.Views
         View Build(XElement element)
         {
             var name = element.Name.LocalName;
-            var types = typeof(View).Assembly.GetTypes();
             var type = name.Contains('.')
                 ? types.First(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase))
                 : types.First(t => t.FullName == "Android.Widget." + name || t.FullName == "Android.Views." + name);
             var view = (View)Activator.CreateInstance(type, context);
-            var id = (string)element.Attribute(android + "id");
-            if (id != null)
+            if (element.Attribute(Host.AndroidXml + "id") != null)
             {
-                view.Id = Host.ResourceId("Id", id.Substring(id.IndexOf('/') + 1));
+                view.Id = Host.IdOf(element);
             }
             foreach (var child in element.Elements())
             {
@@ -175,16 +173,13 @@ namespace Android.Views
 
     public class MenuInflater
     {
-        static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
-
         /// <summary>Adds each item of Resources/menu/NAME.xml with the id it names.</summary>
         public void Inflate(int menuRes, IMenu menu)
         {
             var file = XElement.Load(Host.ResourceFile("menu", Host.ResourceName("Menu", menuRes) + ".xml"));
             foreach (var item in file.Elements("item"))
             {
-                var id = (string)item.Attribute(android + "id");
-                menu.Add(0, Host.ResourceId("Id", id.Substring(id.IndexOf('/') + 1)), 0, (string)item.Attribute(android + "title"));
+                menu.Add(0, Host.IdOf(item), 0, (string)item.Attribute(Host.AndroidXml + "title"));
             }
         }
     }

@@ -46,8 +46,8 @@ namespace MilaNex.Tests
         public void DeletingRemovesOnlyThisBooksBookmark()
         {
             File.WriteAllText(Personal("bookmark.txt"), "mun/Sabr.mun\n1\nmun/Odob.mun\n2\n");
-            var screen = OpenOdob(0);
-            screen = Run("menu 2");
+            OpenOdob(0);
+            var screen = Run("menu 2");
             Assert.EndsWith("toast: Bu bet xatcho'pda yoq!\n", screen);
             Assert.DoesNotContain("o'chdi", screen);
 
