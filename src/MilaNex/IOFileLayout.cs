@@ -34,10 +34,12 @@ namespace MilaNex
             // The list is kept so getCountOfPages can report it afterwards.
             contentList = new List<string>();
             var uri = context.Assets.Open(dirOfFileWithContent);
-            var sr = new StreamReader(uri);
-            while (!sr.EndOfStream)
+            using (var sr = new StreamReader(uri))
             {
-                contentList.Add(sr.ReadLine());
+                while (!sr.EndOfStream)
+                {
+                    contentList.Add(sr.ReadLine());
+                }
             }
             return contentList;
         }

@@ -259,7 +259,7 @@ namespace Page_Sliding_TabStrip
                         if (xatchopPage > 0)
                         {
                             // The page number is used as the menu item id. OnOptionsItemSelected
-                            // treats ids up to 100 as page jumps.
+                            // treats the ids of bookmarked pages as page jumps.
                             menuMain.Add(0, xatchopPage, 0, "Xatcho'pdagi bet:" + xatchopPage);
                             bookmarkedPage.Add(xatchopPage);
                         }
@@ -404,8 +404,8 @@ namespace Page_Sliding_TabStrip
 
                 case Resource.Id.font_up:
 
-                    // There is no upper or lower bound. Repeated presses keep stepping by 3 sp,
-                    // and font_down can go to zero or below.
+                    // There is no upper bound. Repeated presses keep stepping by 3 sp, and
+                    // font_down stops at 3 sp so the text never vanishes.
                     fontSize += 3;
                     {
                         List<string> settingList = new List<string>();
@@ -429,7 +429,8 @@ namespace Page_Sliding_TabStrip
 
                 case Resource.Id.font_down:
 
-                    fontSize -= 3;
+                    if (fontSize > 3)
+                        fontSize -= 3;
                     {
                         List<string> settingList = new List<string>();
                         settingList = ioreader.loadToListFromFile("settings");
@@ -474,9 +475,8 @@ namespace Page_Sliding_TabStrip
                 default:
                     break;
             }
-            // Bookmark items use the page number as their id. This relies on resource ids for the
-            // fixed menu items being larger than 100.
-            if (item.ItemId <= 100)
+            // Bookmark items use the page number as their id, so any bookmarked page is a jump.
+            if (bookmarkedPage.Contains(item.ItemId))
             {
                 int resId = item.ItemId;                                          
 
