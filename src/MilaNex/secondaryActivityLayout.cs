@@ -71,17 +71,15 @@ namespace MilaNex
 
                     for (int i = 0; i < contentDir.Length; i++)
                     {
-                        var firstS = contentDir[i]; 
-                        var str = firstS;
+                        var storedName = contentDir[i];
 
                         // subs is the text from the last dot to the end. Example: for "abc.kitab"
                         // it is ".kitab", 6 characters.
-                        var subs = firstS.Substring(firstS.LastIndexOf(".") , firstS.Length - firstS.LastIndexOf("."));
+                        var subs = storedName.Substring(storedName.LastIndexOf(".") , storedName.Length - storedName.LastIndexOf("."));
                         // This keeps the characters that follow a cut of subs.Length characters
                         // from the start, and throws when that run goes past the end of the
                         // string.
-                        str = str.Substring(subs.Length, firstS.LastIndexOf("."));
-                        contentDir[i] = str;
+                        contentDir[i] = storedName.Substring(subs.Length, storedName.LastIndexOf("."));
                     }
                     
                    
@@ -105,7 +103,7 @@ namespace MilaNex
 
             // This must run before ItemClick is wired, because it is the place where gridView is
             // first assigned.
-            CreateRealFileAsync(contentDir , imgNum);          	  // fayl gridviewga yuklanmoqda
+            loadGridView(contentDir , imgNum);          	  // fayl gridviewga yuklanmoqda
             
 
             gridView.ItemClick += (s, e) =>                           //itemning ustiga bosilganda chiqadigan activity
@@ -135,7 +133,7 @@ namespace MilaNex
 
 
         ///<summary>sub ActivityniikinchiActivity ga berishi uchun</summary> 
-        public void CreateRealFileAsync(string[] labels, int[] picNum)
+        public void loadGridView(string[] labels, int[] picNum)
         {
 
             ImageTextAdapter adapter = new ImageTextAdapter(this, labels , picNum); //imagelar va izohlar bilan gridViewga tayyorgarlik  

@@ -148,7 +148,7 @@ namespace Page_Sliding_TabStrip
                 // "0" is a sentinel so the opening marker itself is not added to the result. A
                 // real line equal to "0" would also be dropped.
                 hadeeth = "0";
-                string a = "";
+                string pageText = "";
                 // Second pass: collect lines until the same marker appears again. If it never
                 // does, everything up to the end of the file is returned.
                 while (hadeeth != "*#*" + area + "*#*")
@@ -157,14 +157,14 @@ namespace Page_Sliding_TabStrip
                         break;
                     if (hadeeth != "0")
                     {
-                        a = a + hadeeth + "\n";
+                        pageText = pageText + hadeeth + "\n";
                       
                       
                     }
                     hadeeth = file.ReadLine();
                 }
                 file.Close();
-                return a;
+                return pageText;
             }
             catch (Exception e)
             {
