@@ -65,7 +65,7 @@ namespace MilaNex
             {
                 for (int i = 0; i < bookmarkList.Count; i++)
                 {
-                    outputFile.WriteLine(bookmarkList[i].ToString());
+                    outputFile.WriteLine(bookmarkList[i]);
                 }
             }
         }

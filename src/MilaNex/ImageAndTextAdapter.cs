@@ -55,7 +55,6 @@ namespace MilaNex
             // call or stale data would show.
             if (convertView == null)
             {
-                grid = new View(context);
                 // Inflating with a null parent drops the layout parameters of the cell's root
                 // view.
                 grid = inflater.Inflate(Resource.Layout.activityMainMenu, null);

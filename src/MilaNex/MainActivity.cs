@@ -49,14 +49,14 @@ namespace MilaNex
                 // gives -1.
                 var resIDImageforMenu =(gridViewLabel[e.Position].ToLower()) switch
                 {
-                    "kitoblar" => Resource.Drawable.book36 as int?,
-                    "ma'qolalar" => Resource.Drawable.book49 as int?,
-                    "juma nasihatlari" => Resource.Drawable.book39 as int?,
-                    "ayollar uchun" => Resource.Drawable.book22 as int?,
-                    "bolalar uchun" => Resource.Drawable.book29 as int?,
-                    "tanlangan" => Resource.Drawable.book36 as int?,
-                    "maxsus" => Resource.Drawable.book46 as int?,
-                    "amal mavsumi" => Resource.Drawable.book40 as int?,
+                    "kitoblar" => Resource.Drawable.book36,
+                    "ma'qolalar" => Resource.Drawable.book49,
+                    "juma nasihatlari" => Resource.Drawable.book39,
+                    "ayollar uchun" => Resource.Drawable.book22,
+                    "bolalar uchun" => Resource.Drawable.book29,
+                    "tanlangan" => Resource.Drawable.book36,
+                    "maxsus" => Resource.Drawable.book46,
+                    "amal mavsumi" => Resource.Drawable.book40,
 
                     _ => -1
                 };
@@ -80,7 +80,7 @@ namespace MilaNex
                 if (resIDImageforMenu >=0)
                 {
                 Intent intentSecOrderActivity = new Intent(this, typeof(secondaryActivityLayout));
-                intentSecOrderActivity.PutExtra("imageValue2", (int)resIDImageforMenu);
+                intentSecOrderActivity.PutExtra("imageValue2", resIDImageforMenu);
                 intentSecOrderActivity.PutExtra("forDirFiles", dirFolderForNextActivity);
                 // The original label, not its lower-cased form, is passed on for display.
                 intentSecOrderActivity.PutExtra("fieldChosen", gridViewLabel[e.Position]);

@@ -78,8 +78,7 @@ namespace Page_Sliding_TabStrip
 
             if (ioreader.checkIfFileExists("settings"))
             {
-                List<string> settingList = new List<string>();
-                settingList = ioreader.loadToListFromFile("settings");
+                List<string> settingList = ioreader.loadToListFromFile("settings");
                 // If the value cannot be parsed, TryParse sets fontSize to 0 instead of keeping
                 // 15.
                 float.TryParse(settingList[0] , out fontSize);
@@ -96,8 +95,6 @@ namespace Page_Sliding_TabStrip
             text.MovementMethod = new Android.Text.Method.ScrollingMovementMethod();
             text.TextAlignment = TextAlignment.Gravity;
            
-            Bundle bundle = new Bundle();
-
             ViewCompat.SetElevation(view, 50);
 
             return view;
@@ -235,10 +232,9 @@ namespace Page_Sliding_TabStrip
             text.SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
 
 
-            listOfBookmarks = null;                        //xatchopini olish
             // bookmark.txt stores pairs: a book name on one line, then its page number on the
             // next.
-            listOfBookmarks = ioreader.loadToListFromFile("bookmark.txt");
+            listOfBookmarks = ioreader.loadToListFromFile("bookmark.txt");                        //xatchopini olish
             if (listOfBookmarks == null)
             {
                 listOfBookmarks = new List<string>();
@@ -280,7 +276,7 @@ namespace Page_Sliding_TabStrip
             {
                 
                 case Resource.Id.action_share:                         //tanlanganda textni jo'natish 
-                    TextView toShare = (TextView)FindViewById<TextView>(Resource.Id.PgText);
+                    TextView toShare = FindViewById<TextView>(Resource.Id.PgText);
                     var intent = new Intent();
                     intent.SetAction(Intent.ActionSend);
 
@@ -407,15 +403,9 @@ namespace Page_Sliding_TabStrip
                     // There is no upper bound. Repeated presses keep stepping by 3 sp, and
                     // font_down stops at 3 sp so the text never vanishes.
                     fontSize += 3;
+                    for (int i = 0; i < IOFileLayout.textList.Count; i++)
                     {
-                        List<string> settingList = new List<string>();
-                        settingList = ioreader.loadToListFromFile("settings");
-
-                        for (int i = 0; i < IOFileLayout.textList.Count; i++)
-                        {
-                            IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
-                        }
-                      
+                        IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
                     }
 
                     Toast toast3 = Toast.MakeText(this, "Shrift hajmi:" + fontSize.ToString()+"sp", ToastLength.Short);
@@ -431,15 +421,9 @@ namespace Page_Sliding_TabStrip
 
                     if (fontSize > 3)
                         fontSize -= 3;
+                    for (int i = 0; i < IOFileLayout.textList.Count; i++)
                     {
-                        List<string> settingList = new List<string>();
-                        settingList = ioreader.loadToListFromFile("settings");
-
-                        for (int i = 0; i < IOFileLayout.textList.Count; i++)
-                        {
-                            IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
-                        }
-
+                        IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
                     }
                     Toast toast4 = Toast.MakeText(this, "Shrift hajmi:" + fontSize.ToString() + "sp", ToastLength.Short);
                     toast4.Show();
@@ -452,15 +436,9 @@ namespace Page_Sliding_TabStrip
                 case Resource.Id.font_std:
 
                     fontSize = 15;
+                    for (int i = 0; i < IOFileLayout.textList.Count; i++)
                     {
-                        List<string> settingList = new List<string>();
-                        settingList = ioreader.loadToListFromFile("settings");
-
-                        for (int i = 0; i < IOFileLayout.textList.Count; i++)
-                        {
-                            IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
-                        }
-
+                        IOFileLayout.textList[i].SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
                     }
                     listOfFontSettings.Clear();
                     listOfFontSettings.Add(fontSize.ToString());
@@ -478,10 +456,8 @@ namespace Page_Sliding_TabStrip
             // Bookmark items use the page number as their id, so any bookmarked page is a jump.
             if (bookmarkedPage.Contains(item.ItemId))
             {
-                int resId = item.ItemId;                                          
-
                 // Converts the 1-based bookmark page back to the pager's 0-based index.
-                int pageNumber = resId - 1;
+                int pageNumber = item.ItemId - 1;
 
                 // This new adapter is never attached to the pager. Only the CurrentItem change
                 // below moves the view.
