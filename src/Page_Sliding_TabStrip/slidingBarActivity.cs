@@ -503,15 +503,15 @@ namespace Page_Sliding_TabStrip
             // Set after SetViewPager so the tab strip follows the jump to the requested page.
             pager.CurrentItem = contentNum;
 
-            tabs.SetBackgroundColor(Android.Graphics.Color.Argb(255, 0, 0, 0));
+            tabs.SetBackgroundColor(Android.Graphics.Color.Black);
 
             Android.Support.V7.Widget.Toolbar toolbar = (Android.Support.V7.Widget.Toolbar)FindViewById(Resource.Id.tool_bar);
             SetSupportActionBar(toolbar);
 
             SupportActionBar.Title = cutDir;
-            // Display option 4 is HomeAsUp (ShowTitle is 8). Passing 0 as the value with that mask
-            // hides the up arrow and keeps the toolbar title.
-            SupportActionBar.SetDisplayOptions(0, 4);
+            // Passing 0 as the value with the HomeAsUp mask hides the up arrow and keeps the
+            // toolbar title.
+            SupportActionBar.SetDisplayOptions(0, Android.Support.V7.App.ActionBar.DisplayHomeAsUp);
 
             pager.PageSelected += (sender, e) =>
             {

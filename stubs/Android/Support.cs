@@ -141,6 +141,8 @@ namespace Android.Support.V7.App
 {
     public class ActionBar
     {
+        public const int DisplayHomeAsUp = 4;
+
         /// <summary>Android's display option flags; 8 is ShowTitle.</summary>
         internal int DisplayOptions = 8;
 

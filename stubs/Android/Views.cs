@@ -386,7 +386,7 @@ namespace Android.Graphics
         public static Color Black => Argb(255, 0, 0, 0);
         public static Color Red => Argb(255, 255, 0, 0);
 
-        public static Color Argb(int alpha, int red, int green, int blue)
+        static Color Argb(int alpha, int red, int green, int blue)
         {
             return new Color(alpha << 24 | red << 16 | green << 8 | blue);
         }
