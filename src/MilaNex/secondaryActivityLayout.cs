@@ -15,8 +15,6 @@ using Android.Graphics.Drawables;
 using Android.Text;
 
 
-using Btn = Android.Support.V7.Widget.LinearLayoutCompat;
-using btn = Android.Widget.FrameLayout;
 using Android.Print;
 using Android.Locations;
 

@@ -182,13 +182,6 @@ namespace Android.Support.V7.Widget
         {
         }
     }
-
-    public class LinearLayoutCompat : ViewGroup
-    {
-        public LinearLayoutCompat(Context context) : base(context)
-        {
-        }
-    }
 }
 
 namespace com.refractored
