@@ -33,8 +33,8 @@ namespace MilaNex
         {
             // The list is kept so getCountOfPages can report it afterwards.
             contentList = new List<string>();
-            var uri = context.Assets.Open(dirOfFileWithContent);
-            using (var sr = new StreamReader(uri))
+            var assetStream = context.Assets.Open(dirOfFileWithContent);
+            using (var sr = new StreamReader(assetStream))
             {
                 while (!sr.EndOfStream)
                 {

@@ -45,7 +45,6 @@ namespace MilaNex
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            string gridValue = gridViewLabel[position];
             View grid = convertView;
             if (grid == null)
             {
@@ -58,7 +57,7 @@ namespace MilaNex
             // Scale and padding are set again on recycled cells as well, keeping every cell alike.
             imageView.SetScaleType(ImageView.ScaleType.CenterCrop);
             imageView.SetPadding(2, 2, 2, 2);
-            textView.Text = gridValue;
+            textView.Text = gridViewLabel[position];
             imageView.SetImageResource(gridViewImage[0]);
 
             return grid;
